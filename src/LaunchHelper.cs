@@ -10,7 +10,7 @@ namespace ZalraNia {
         #region Vars
 
         private const string ERR_LaunchHelper_100 = "[ERR_LaunchHelper_100] - There was an error launching the app!";
-        private const string ERR_LaunchHelper_101 = "[ERR_LaunchHelper_101] - There was an error launching the app!";
+        private const string ERR_LaunchHelper_101 = "[ERR_LaunchHelper_101] - Could not create info file directory!";
         private const string ERR_LaunchHelper_102 = "[ERR_LaunchHelper_102] - Could not write info file!";
         private const string ERR_LaunchHelper_103 = "[ERR_LaunchHelper_103] - Could not create meeting info file!";
         private const string ERR_LaunchHelper_104 = "[ERR_LaunchHelper_104] - Could not write meeting join info file!";

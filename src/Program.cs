@@ -12,8 +12,8 @@ namespace ZalraNia {
         #region Vars
 
         private const string ERR_Program_100 = "[ERR_Program_100] - No valid arguments given!";
-        private const string ERR_Program_101 = "[ERR_Program_101] - Zaltaza app not found, please download/install the needed version.";
-        private const string ERR_Program_102 = "[ERR_Program_102] - Zaltaza app not found, please download/install the needed version.";
+        private const string ERR_Program_101 = "[ERR_Program_101] - Could not write project share info file!";
+        private const string ERR_Program_102 = "[ERR_Program_102] - Could not write meeting join info file!";
         private const string ERR_Program_103 = "[ERR_Program_103] - Could not start Zaltaza app!";
         private const string ERR_Program_104 = "[ERR_Program_104] - Could not find matching Zaltaza app type!";
 
@@ -70,6 +70,7 @@ namespace ZalraNia {
                     //create file in localLowPath
                     if(!LaunchHelper.CreateMeetingFileInLocalLowPath(appType, appChannel, meetingParamObj.code, meetingParamObj.password)) {
                         Debug.LogError(ERR_Program_102 + " appChannel:" + appChannel.ToString());
+                        return false;
                     }
                 }
                 if(infosFromParam is ParameterObjectProjectShare) {
@@ -78,6 +79,7 @@ namespace ZalraNia {
                     //create file in localLowPath
                     if(!LaunchHelper.CreateProjectShareFileInLocalLowPath(appType, appChannel, projectParamObj.shareToken)) {
                         Debug.LogError(ERR_Program_101 + " appChannel:" + appChannel.ToString());
+                        return false;
                     }
                 }
 
