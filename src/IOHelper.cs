@@ -58,9 +58,14 @@ namespace ZalraNia {
             process = null;
             Process[] processArr = Process.GetProcesses();
             foreach(Process p in processArr) {
-                if(p.ProcessName.Contains("Zaltaza ") && String.Equals(exePath, p.MainModule.FileName,StringComparison.OrdinalIgnoreCase)) {
-                    process = p;
-                    return true;
+                try {
+                    if(p.ProcessName.Contains("Zaltaza ") && String.Equals(exePath, p.MainModule.FileName,StringComparison.OrdinalIgnoreCase)) {
+                        process = p;
+                        return true;
+                    }
+                }
+                catch(Exception) {
+                    // A process whose main module cannot be read (elevated, other user, bitness) is skipped.
                 }
             }
             return false;
