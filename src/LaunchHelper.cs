@@ -32,8 +32,9 @@ namespace ZalraNia {
                 startInfo.FileName = exePath;
                 startInfo.WorkingDirectory = Path.GetDirectoryName(exePath);
                 startInfo.UseShellExecute = true;
-                Process proc = new Process() { StartInfo = startInfo };
-                proc.Start();
+                using(Process proc = new Process() { StartInfo = startInfo }) {
+                    proc.Start();
+                }
 
                 launched = true;
             }
