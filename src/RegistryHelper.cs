@@ -30,21 +30,15 @@ namespace ZalraNia {
                 // below as a failed lookup.
                 using(RegistryKey key = Registry.CurrentUser.OpenSubKey(keyName)) {
 
-                    //appTypeRegKey
-                    object appTypeRegKey = key.GetValue("AppType", string.Empty);
                     // A non-string value makes the cast throw, which is caught below.
-                    appType = AppChannelHelper.GetAppTypeFromString((string)appTypeRegKey);
+                    appType = AppChannelHelper.GetAppTypeFromString((string)key.GetValue("AppType", string.Empty));
                     if(appType == AppType.Unknown) {
                         Debug.LogError(ERR_RegistryHelper_103);
                     }
 
-                    //appVersionRegKey
-                    object appVersionRegKey = key.GetValue("AppVersion", string.Empty);
-                    appVersion = (string)appVersionRegKey;
+                    appVersion = (string)key.GetValue("AppVersion", string.Empty);
 
-                    //appPathRegKey
-                    object appPathRegKey = key.GetValue("AppPath", string.Empty);
-                    string appPathStr = (string)appPathRegKey;
+                    string appPathStr = (string)key.GetValue("AppPath", string.Empty);
                     if(!string.IsNullOrEmpty(appPathStr)) {
                         if(File.Exists(appPathStr)) {
                             appPath = appPathStr;
